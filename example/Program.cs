@@ -30,7 +30,7 @@ public static class Program
         Frames(1, output);
         for (string line; !Application.quitRequested && (line = input.ReadLine()) != null;)
         {
-            var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
+            var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").Append("").ToArray();
             int frames = 1;
             var shown = GameObject.Find(word[1]);
             switch (word[0])

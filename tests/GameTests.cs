@@ -88,9 +88,9 @@ public class GameTests
     [Fact]
     public void AClickOnAButtonThatIsNotShownChangesNothing()
     {
-        var lines = Play("click Resume", "click Play", "click Title", "click Exit", "click Play");
+        var lines = Play("click Resume", "click Play", " ", "click Title", "click Exit", "click Play");
         Assert.Equal("no such button is shown: Resume", lines[1]);
-        Assert.Equal(new[] { "no such button is shown: Title", "no such button is shown: Exit", "no such button is shown: Play" }, lines[3..]);
+        Assert.Equal(new[] { "not shown, or unknown:  ", "no such button is shown: Title", "no such button is shown: Exit", "no such button is shown: Play" }, lines[3..]);
     }
 
     [Fact]
@@ -101,5 +101,7 @@ public class GameTests
         Assert.Equal(0, Time.timeScale);
         Assert.NotNull(GameObject.Find("GameOverScreen"));
         Assert.Equal("High Score: 00:02", GameObject.Find("HighScore").GetComponent<Text>().text);
+        GameObject.Find("PlayAgain").SendMessage("RestartGame");
+        Assert.Equal(1, Time.timeScale);
     }
 }
